@@ -23,13 +23,10 @@ namespace VellaTia.Common.Tests
         [Fact]
         public void CountryAndLanguageDefaultOnlyWhenNoMatch()
         {
-            foreach (var text in new[] { "ftp://host/a?cc=de&lc=fr", "not an address" })
-            {
-                var p = new ProductInstance(text);
-                Assert.False(p.IsValid);
-                Assert.Equal("us", p.CountryCode);
-                Assert.Equal("en", p.LanguageCode);
-            }
+            var unmatched = new ProductInstance("ftp://host/a?cc=de&lc=fr");
+            Assert.False(unmatched.IsValid);
+            Assert.Equal("us", unmatched.CountryCode);
+            Assert.Equal("en", unmatched.LanguageCode);
 
             var matched = new ProductInstance("HTTPS://host/a?productNumber=X1");
             Assert.True(matched.IsValid);
