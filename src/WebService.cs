@@ -78,15 +78,21 @@ namespace VellaTia.Common
 
             // Non-success HTTP status codes and timeouts throw WebException to the caller.
             var response = (HttpWebResponse)request.GetResponse();
-            var stream = response.GetResponseStream();
-            if (stream == null)
-                return string.Empty;
+            try
+            {
+                var stream = response.GetResponseStream();
+                if (stream == null)
+                    return string.Empty;
 
-            // The body is always read as UTF-8, whatever charset the response declares.
-            var content = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
-            response.Close();
+                // The body is always read as UTF-8, whatever charset the response declares.
+                var content = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
 
-            return content;
+                return content;
+            }
+            finally
+            {
+                response.Close();
+            }
         }
     }
 }
