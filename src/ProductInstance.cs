@@ -36,13 +36,13 @@ namespace VellaTia.Common
             _originalString = originalString;
             try
             {
-                var regex = new Regex(@"^(?<AbsolutionUriWithNoQuery>(https?|file|usb):///?[^\?#]+)\??(?<Query>[^#]*)?",
+                var regex = new Regex(@"^(?<AbsoluteUriWithNoQuery>(https?|file|usb):///?[^\?#]+)\??(?<Query>[^#]*)?",
                                       RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.IgnorePatternWhitespace);
                 Match m = regex.Match(originalString);
                 if (m.Success)
                 {
                     _bIsValid = true;
-                    _address = m.Groups["AbsolutionUriWithNoQuery"].Value;
+                    _address = m.Groups["AbsoluteUriWithNoQuery"].Value;
                     _queryString = m.Groups["Query"].Value;
 
                     // Each field takes the first match anywhere in the query, so "xcc=" also
