@@ -67,12 +67,11 @@ namespace VellaTia.Common
 
             var retVal = new ParseData<T>();
 
-            ParseData<T> src = source;
-            for (int rowNumber = 0; rowNumber < src.Values.Count; rowNumber++)
+            for (int rowNumber = 0; rowNumber < source.Values.Count; rowNumber++)
                 foreach (var list in delta.Values)
                 {
                     // Concat builds a new list, so neither input row is changed.
-                    retVal.Values.Add(src.Values[rowNumber].AsQueryable().Concat(list).ToList());
+                    retVal.Values.Add(source.Values[rowNumber].AsQueryable().Concat(list).ToList());
                 }
 
             return retVal;
