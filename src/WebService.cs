@@ -51,7 +51,7 @@ namespace VellaTia.Common
             // fails, the default proxy is kept.
             try
             {
-                string g = string.Empty;
+                string proxyAddress = string.Empty;
                 var assembly = System.Reflection.Assembly.Load("HP.SSF.Common");
                 var type = assembly.GetType("HP.SSF.Common.WebPorxy");
                 var obj = Activator.CreateInstance(type);
@@ -59,16 +59,16 @@ namespace VellaTia.Common
                 {
                     var value = type.GetMethod("GetIEProxyForCurrentUser").Invoke(obj, null);
                     if (value != null)
-                        g = value.ToString();
+                        proxyAddress = value.ToString();
                 }
 
-                if (!string.IsNullOrEmpty(g))
+                if (!string.IsNullOrEmpty(proxyAddress))
                 {
                     // The true argument bypasses the proxy for local addresses.
-                    request.Proxy = new WebProxy(g, true);
+                    request.Proxy = new WebProxy(proxyAddress, true);
                     if (DebugLog.IsDebug)
                     {
-                        DebugLog.LogDebugMessage("[Info] Proxy=" + g);
+                        DebugLog.LogDebugMessage("[Info] Proxy=" + proxyAddress);
                     }
                 }
             }
@@ -85,9 +85,7 @@ namespace VellaTia.Common
                     return string.Empty;
 
                 // The body is always read as UTF-8, whatever charset the response declares.
-                var content = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
-
-                return content;
+                return new StreamReader(stream, Encoding.UTF8).ReadToEnd();
             }
             finally
             {
